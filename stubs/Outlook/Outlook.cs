@@ -135,6 +135,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string MobileTelephoneNumber { get; set; }
         public string CompanyName { get; set; }
         public string JobTitle { get; set; }
+        public string BusinessAddress { get; set; }
         public string Picture { get; private set; }
 
         public void AddPicture(string Path)
@@ -146,7 +147,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             var vcard = string.Join("\r\n", "BEGIN:VCARD", "VERSION:3.0", "FN:" + FullName, "EMAIL:" + Email1Address,
                 "TEL;TYPE=WORK:" + PrimaryTelephoneNumber, "TEL;TYPE=CELL:" + MobileTelephoneNumber,
-                "ORG:" + CompanyName, "TITLE:" + JobTitle, "END:VCARD");
+                "ORG:" + CompanyName, "TITLE:" + JobTitle, "ADR;TYPE=WORK:;;" + BusinessAddress, "END:VCARD");
             var mail = new MailItem();
             mail.Attachments.Add(vcard, Type.Missing, Type.Missing, FullName + ".vcf");
             return mail;

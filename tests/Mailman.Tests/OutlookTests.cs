@@ -71,7 +71,7 @@ namespace Mailman.Tests
         public void ContactSentGoesAsVcardToSendTo()
         {
             var result = Outlook._Contact("Carol Smith", "carol@example.com", "555 0100", "555 0101", "Smith Design",
-                "Architect", "", "", "Send", "dan@example.com", "eve@example.com", "Carol's card");
+                "Architect", "1 Main Street", "", "Send", "dan@example.com", "eve@example.com", "Carol's card");
 
             Assert.Equal("Success", result);
             var output = printed.ToString();
@@ -81,6 +81,7 @@ namespace Mailman.Tests
             Assert.Contains("CC: eve@example.com", output);
             Assert.Contains("FN:Carol Smith", output);
             Assert.Contains("TITLE:Architect", output);
+            Assert.Contains("ADR;TYPE=WORK:;;1 Main Street", output);
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace Mailman
         /// <param name="To">Specify recepients seperated by ;</param>
         /// <param name="Subject">Subject of Mail</param>
         /// <param name="MailBody">Body of Mail</param>
-        /// <param name="BodyFormat">Html, Plain, Rich Text</param>
+        /// <param name="BodyFormat">Html, Plain Text, Rich Text</param>
         /// <param name="CC">Specify recepients seperated by ;</param> 
         /// <param name="BCC">Specify recepients seperated by ;</param> 
         /// <param name="Importance">High, Normal, Low</param> 
@@ -232,6 +232,7 @@ namespace Mailman
                 newContact.MobileTelephoneNumber = MobileNumber;
                 newContact.CompanyName = Company;
                 newContact.JobTitle = JobTitle;
+                newContact.BusinessAddress = Address;
 
                 if (ContactPicturePath != "")
                 {
